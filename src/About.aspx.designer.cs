@@ -1,0 +1,6 @@
+namespace TesteIntegracao {
+    
+    
+    public partial class About {
+    }
+}

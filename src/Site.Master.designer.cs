@@ -1,0 +1,7 @@
+namespace TesteIntegracao {
+    
+    
+    public partial class SiteMaster {
+        protected global::System.Web.UI.WebControls.ContentPlaceHolder MainContent;
+    }
+}

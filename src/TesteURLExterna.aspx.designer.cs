@@ -1,0 +1,7 @@
+namespace TesteIntegracao {
+    
+    
+    public partial class TesteURLExterna {
+        protected global::System.Web.UI.WebControls.Label lblResultado;
+    }
+}
