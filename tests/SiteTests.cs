@@ -57,16 +57,9 @@ public class SiteTests
     [InlineData("TesteURLExterna.aspx?key=chave-maria", "<li>Aluno: Maria D&#39;&#193;vila &quot;Mari&quot;</li>")]
     [InlineData("TesteURLExterna?key=chave-pedro", "<li>Curso: EF2 - Fundamental II</li>")]
     [InlineData("TesteURLExterna.aspx", "O par&#226;metro Key n&#227;o est&#225; presente na URL.")]
-    public async Task ExternalUrlPageShowsTheContextOfTheKey(string path, string expected)
-    {
-        using HttpClient client = NewClient();
-        Assert.Contains(expected, await client.GetStringAsync(path));
-    }
-
-    [Theory]
     [InlineData("About", "<h2>Sobre</h2>")]
     [InlineData("Contact", "<h2>Contato</h2>")]
-    public async Task PagesAreServedWithoutExtension(string path, string expected)
+    public async Task PageShows(string path, string expected)
     {
         using HttpClient client = NewClient();
         Assert.Contains(expected, await client.GetStringAsync(path));
