@@ -32,7 +32,7 @@ namespace Microsoft.AspNet.FriendlyUrls
         public override RouteData GetRouteData(HttpContextBase httpContext)
         {
             string path = httpContext.Request.AppRelativeCurrentExecutionFilePath;
-            if (path.Length < 3 || VirtualPathUtility.GetExtension(path) != string.Empty || !HostingEnvironment.VirtualPathProvider.FileExists(path + ".aspx"))
+            if (VirtualPathUtility.GetExtension(path) != string.Empty || !HostingEnvironment.VirtualPathProvider.FileExists(path + ".aspx"))
                 return null;
             RouteData data = new RouteData(this, this);
             data.DataTokens["page"] = path + ".aspx";
