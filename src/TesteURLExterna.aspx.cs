@@ -14,11 +14,11 @@ namespace TesteIntegracao
         {
             try
             {
-                urlBase = System.Configuration.ConfigurationManager.AppSettings["urlBase"];
+                urlBase = System.Configuration.ConfigurationManager.AppSettings["urlBase"] ?? throw new ConfigurationErrorsException("urlBase");
             }
             catch
             {
-                urlBase = "http://localhost/FRAMEHTML/";
+                urlBase = "http://localhost/FRAMEHTML";
             }            
 
             urlGetSession = urlBase + "/rm/api/VALRELINEducacional/GetSession?key={0}";

@@ -1,4 +1,5 @@
 using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -63,6 +64,38 @@ public class SiteTests
     {
         using HttpClient client = NewClient();
         Assert.Contains(expected, await client.GetStringAsync(path));
+    }
+
+    /// <summary>Takes urlBase out of Web.config for a while and listens on port 80, where the page's fallback points.</summary>
+    [Fact]
+    public async Task ExternalPageFallsBackToLocalhostWithoutUrlBase()
+    {
+        string webConfig = Path.Combine(AppContext.BaseDirectory, "../../../../src/Web.config");
+        string config = File.ReadAllText(webConfig);
+        var fallback = new TcpListener(IPAddress.Loopback, 80);
+        fallback.Start();
+        using HttpClient client = NewClient();
+        try
+        {
+            File.WriteAllText(webConfig, Regex.Replace(config, ".*urlBase.*\n", ""));
+            Task<TcpClient> accepted = fallback.AcceptTcpClientAsync();
+            for (int i = 0; i < 30 && !accepted.IsCompleted; i++)
+                if (await Task.WhenAny(accepted, client.GetAsync("TesteURLExterna?key=chave-maria")) != accepted)
+                    await Task.Delay(1000);
+            Assert.True(accepted.IsCompleted);
+            using TcpClient caller = await accepted;
+            Assert.Equal("GET /FRAMEHTML/rm/api/VALRELINEducacional/GetSession?key=chave-maria HTTP/1.1",
+                new StreamReader(caller.GetStream()).ReadLine());
+        }
+        finally
+        {
+            fallback.Stop();
+            File.WriteAllText(webConfig, config);
+            // While Mono restarts the site it answers empty pages or 502: wait until it shows the context again.
+            for (int i = 0; i < 30 && !(await (await client.GetAsync("TesteURLExterna?key=chave-maria"))
+                .Content.ReadAsStringAsync()).Contains("Aluno"); i++)
+                await Task.Delay(1000);
+        }
     }
 
     [Fact]
