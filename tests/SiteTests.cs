@@ -72,6 +72,7 @@ public class SiteTests
     {
         string webConfig = Path.Combine(AppContext.BaseDirectory, "../../../../src/Web.config");
         string config = File.ReadAllText(webConfig);
+        const string externalPage = "TesteURLExterna?key=chave-maria";
         var fallback = new TcpListener(IPAddress.Loopback, 80);
         fallback.Start();
         using HttpClient client = NewClient();
@@ -80,7 +81,7 @@ public class SiteTests
             File.WriteAllText(webConfig, Regex.Replace(config, ".*urlBase.*\n", ""));
             Task<TcpClient> accepted = fallback.AcceptTcpClientAsync();
             for (int i = 0; i < 30 && !accepted.IsCompleted; i++)
-                if (await Task.WhenAny(accepted, client.GetAsync("TesteURLExterna?key=chave-maria")) != accepted)
+                if (await Task.WhenAny(accepted, client.GetAsync(externalPage)) != accepted)
                     await Task.Delay(1000);
             Assert.True(accepted.IsCompleted);
             using TcpClient caller = await accepted;
@@ -92,7 +93,7 @@ public class SiteTests
             fallback.Stop();
             File.WriteAllText(webConfig, config);
             // While Mono restarts the site it answers empty pages or 502: wait until it shows the context again.
-            for (int i = 0; i < 30 && !(await (await client.GetAsync("TesteURLExterna?key=chave-maria"))
+            for (int i = 0; i < 30 && !(await (await client.GetAsync(externalPage))
                 .Content.ReadAsStringAsync()).Contains("Aluno"); i++)
                 await Task.Delay(1000);
         }
