@@ -32,7 +32,7 @@ namespace TesteIntegracao
                 return;
             }
 
-            string switchUrl = GetRouteUrl(routeName, new { f = AlternateView, m = true });
+            string switchUrl = GetRouteUrl(routeName, new { view = AlternateView, __FriendlyUrls_SwitchViews = true });
 
             switchUrl = switchUrl + "?ReturnUrl=" + HttpUtility.UrlEncode(Request.RawUrl);
 

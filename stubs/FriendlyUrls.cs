@@ -21,7 +21,7 @@ namespace Microsoft.AspNet.FriendlyUrls
         // The .aspx addresses are never redirected: only RedirectMode.Off exists here.
         public static void EnableFriendlyUrls(this RouteCollection routes, FriendlyUrlSettings settings)
         {
-            routes.Add("AspNet.FriendlyUrls.SwitchView", new Route("__SwitchView/{f}/{m}", new SwitchViewHandler()));
+            routes.Add("AspNet.FriendlyUrls.SwitchView", new Route("__SwitchView/{view}/{__FriendlyUrls_SwitchViews}", new SwitchViewHandler()));
             routes.Add(new ExtensionlessRoute());
         }
     }
@@ -58,7 +58,7 @@ namespace Microsoft.AspNet.FriendlyUrls
         }
     }
 
-    /// <summary>Keeps the view that {f} names for the browser and goes back to ReturnUrl.</summary>
+    /// <summary>Keeps the view that {view} names for the browser and goes back to ReturnUrl.</summary>
     class SwitchViewHandler : IRouteHandler, IHttpHandler
     {
         public bool IsReusable { get { return true; } }
@@ -70,7 +70,7 @@ namespace Microsoft.AspNet.FriendlyUrls
 
         public void ProcessRequest(HttpContext context)
         {
-            HttpCookie cookie = new HttpCookie(WebFormsFriendlyUrlResolver.ViewCookie, (string)context.Request.RequestContext.RouteData.Values["f"]);
+            HttpCookie cookie = new HttpCookie(WebFormsFriendlyUrlResolver.ViewCookie, (string)context.Request.RequestContext.RouteData.Values["view"]);
             cookie.Path = "/";
             context.Response.Cookies.Add(cookie);
             context.Response.Redirect(context.Request.QueryString["ReturnUrl"] ?? "~/");
