@@ -56,7 +56,7 @@ namespace TesteIntegracao
                 HttpUtility.HtmlEncode(contexto.data[0].nomeTurno),
                 contexto.data[0].idHabilitacaoFilial.ToString(),
                 HttpUtility.HtmlEncode(contexto.data[0].codUsuarioAluno),
-                string.IsNullOrEmpty(contexto.data[0].email)? string.Empty : HttpUtility.HtmlEncode(contexto.data[0].email.ToString()));
+                string.IsNullOrEmpty(contexto.data[0].email)? string.Empty : HttpUtility.HtmlEncode(contexto.data[0].email));
         }
     }
 

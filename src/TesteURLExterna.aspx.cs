@@ -60,7 +60,7 @@ namespace TesteIntegracao
         /// <returns>Session Key.</returns>
         private string GetKey()
         {
-            string _key = Convert.ToString(Request.QueryString["key"]);
+            string _key = Request.QueryString["key"];
             if (string.IsNullOrEmpty(_key) || _key.Length == 0)
                 throw new Exception("O parâmetro Key não está presente na URL.");
 
